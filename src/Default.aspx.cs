@@ -23,8 +23,8 @@ namespace WebApplication1
             String strBuffer;
             String tmp;
             
-            // A connection is opened on every click, but it is never closed on this path.
-            if(RFID.CFNetApi.CFNet_OpenDevice("192.168.1.250",60000))
+            // A connection is opened on every click and closed once the information is read.
+            if(RFID.CFNetApi.CFNet_OpenDevice(System.Web.Configuration.WebConfigurationManager.AppSettings["DeviceIP"],60000))
             {
 
                 // Address 255 is passed as the device address. If this call returns false, the
@@ -46,6 +46,7 @@ namespace WebApplication1
                     strBuffer += " ";
                     TextBox1.Text = strBuffer;               
                 }
+                RFID.CFNetApi.CFNet_CloseDevice();
             }
             else
             {

@@ -21,7 +21,6 @@ namespace WebApplication1
             // device writes into it.
             Byte[] pValue = new Byte[64];
             String strBuffer;
-            String tmp;
             
             // A connection is opened on every click and closed once the information is read.
             if(RFID.CFNetApi.CFNet_OpenDevice(System.Web.Configuration.WebConfigurationManager.AppSettings["DeviceIP"],60000))
@@ -32,16 +31,13 @@ namespace WebApplication1
                 // fails.
                 if (RFID.CFNetApi.CFNet_GetDeviceSystemInfo(255,pValue))
                 {
-                    strBuffer = "";
-                    tmp = "";
                     strBuffer = "SN:";
                     // The serial number is taken as the seven bytes at offsets 2 through 8, each
                     // shown as two uppercase hex digits. For example, bytes 0x01 0xA2 become
                     // "01A2", so the full text is "SN:" followed by 14 hex characters.
                     for (int j = 0; j < 7 ; j++)
                     {
-                        tmp = string.Format("{0:X2}", pValue[2+j]);
-                        strBuffer += tmp;
+                        strBuffer += string.Format("{0:X2}", pValue[2+j]);
                     }
                     strBuffer += " ";
                     TextBox1.Text = strBuffer;               
